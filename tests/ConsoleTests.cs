@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using Xunit;
 
+// One at a time: the tests swap the console and share the forms' static state.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class ConsoleTests

@@ -30,7 +30,7 @@ static void Serve(Stream stream, string database)
                 Send(stream, type switch
                 {
                     0x12 => PreLoginAnswer(),
-                    0x10 => Tokens(w => { LoginAck(w); Done(w, 0xFD, 0, 0); }),
+                    0x10 => Tokens(LoginAnswer),
                     0x01 or 0x03 => Execute(database, message, type),
                     _ => Tokens(w => Error(w, 0xFD, "message type " + type + " is not served")),
                 });
@@ -142,7 +142,8 @@ static byte[] PreLoginAnswer() =>
     [0x00, 0, 21, 0, 6, 0x01, 0, 27, 0, 1, 0x02, 0, 28, 0, 1, 0x04, 0, 29, 0, 1, 0xFF,
      11, 0, 0, 0, 0, 0, 0x02, 0x00, 0x00];
 
-static void LoginAck(BinaryWriter w)
+// LOGINACK, the SQL collation's ENVCHANGE, DONE.
+static void LoginAnswer(BinaryWriter w)
 {
     const string name = "stand-in";
     w.Write((byte)0xAD);
@@ -152,6 +153,7 @@ static void LoginAck(BinaryWriter w)
     w.Write([11, 0, 0, 0]);
     // ENVCHANGE of the SQL collation (SQL_Latin1_General_CP1_CI_AS): the client writes it into nvarchar parameters.
     w.Write([0xE3, 8, 0, 7, 5, 0x09, 0x04, 0xD0, 0x00, 0x34, 0]);
+    Done(w, 0xFD, 0, 0);
 }
 
 static void Done(BinaryWriter w, byte token, ushort status, long count)
