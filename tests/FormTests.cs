@@ -101,7 +101,8 @@ public class SalaryFormTests : IClassFixture<StandIn>
     [Fact]
     public void CalculateAndSaveShowsNetPaySavesTheRowAndSaysSo()
     {
-        SalaryForm.conn = $"Data Source=127.0.0.1,{standIn.Port};Initial Catalog=empay;User ID=sa;Password=stand-in";
+        // A pool of one: the second save only gets a connection if the first one gave its back.
+        SalaryForm.conn = $"Data Source=127.0.0.1,{standIn.Port};Initial Catalog=empay;User ID=sa;Password=stand-in;Max Pool Size=1;Connect Timeout=3";
         int boxes = 0;
         using (var form = Type("张三", "3500"))
         using (var timer = new Timer { Interval = 100 })
@@ -118,11 +119,15 @@ public class SalaryFormTests : IClassFixture<StandIn>
             timer.Start();
             Controls.Get<Button>(form, "btnOk").PerformClick();
             Assert.Equal("3325", Controls.Get<TextBox>(form, "txtlastPay").Text);
+            Controls.Get<TextBox>(form, "txtName").Text = "赵六";
+            Controls.Get<TextBox>(form, "txtPay").Text = "6000";
+            Controls.Get<Button>(form, "btnOk").PerformClick();
+            Assert.Equal("4800", Controls.Get<TextBox>(form, "txtlastPay").Text);
         }
-        Assert.Equal(1, boxes);
+        Assert.Equal(2, boxes);
         var sqlite = Process.Start(new ProcessStartInfo("sqlite3", $"\"{standIn.Database}\" \"select * from emPay\"")
         { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8 });
-        Assert.Equal("张三|3500.0|3325.0", sqlite.StandardOutput.ReadToEnd().Trim());
+        Assert.Equal("张三|3500.0|3325.0\n赵六|6000.0|4800.0", sqlite.StandardOutput.ReadToEnd().Trim());
     }
 
     [Fact]

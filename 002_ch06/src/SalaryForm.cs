@@ -38,18 +38,22 @@ namespace ch06
             epay.LastPay = epay.showpay();
             txtlastPay.Text = epay.LastPay.ToString();
 
-            SqlConnection connn = new SqlConnection(conn);
-            // No column list, so the values fill the table's columns in their declared order.
-            string sql = "insert into emPay values(@name,@pay,@lastPay)";
-            SqlCommand command = new SqlCommand(sql, connn);
-            command.Parameters.AddWithValue("@name", epay.Name);
-            command.Parameters.AddWithValue("@pay", epay.Pay);
-            command.Parameters.AddWithValue("@lastPay", epay.LastPay);
-            // Opened only after net pay is displayed, so a failed connection still leaves the
-            // result on screen.
-            connn.Open();
+            using (SqlConnection connn = new SqlConnection(conn))
+            {
+                // No column list, so the values fill the table's columns in their declared order.
+                string sql = "insert into emPay values(@name,@pay,@lastPay)";
+                using (SqlCommand command = new SqlCommand(sql, connn))
+                {
+                    command.Parameters.AddWithValue("@name", epay.Name);
+                    command.Parameters.AddWithValue("@pay", epay.Pay);
+                    command.Parameters.AddWithValue("@lastPay", epay.LastPay);
+                    // Opened only after net pay is displayed, so a failed connection still leaves the
+                    // result on screen.
+                    connn.Open();
 
-            command.ExecuteNonQuery();
+                    command.ExecuteNonQuery();
+                }
+            }
             MessageBox.Show("已经将数据输入到数据库");
         }
 
