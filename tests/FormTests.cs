@@ -101,7 +101,7 @@ public class SalaryFormTests : IClassFixture<StandIn>
     [Fact]
     public void CalculateAndSaveShowsNetPaySavesTheRowAndSaysSo()
     {
-        // A pool of one: the second save only gets a connection if the first one gave its back.
+        // A pool of one: the second save only gets a connection if the first one gave it back.
         SalaryForm.conn = $"Data Source=127.0.0.1,{standIn.Port};Initial Catalog=empay;User ID=sa;Password=stand-in;Max Pool Size=1;Connect Timeout=3";
         int boxes = 0;
         using (var form = Type("张三", "3500"))
