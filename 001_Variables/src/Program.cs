@@ -13,8 +13,7 @@ namespace Variables
             a[1] = new programmer("nb", "a2", "bd2");
             a[2] = new secretary("nc", "a3", "bd3");
             a[3] = new dustman("nd", "a4", "bd4");
-            // The bound 4 must match the array length above, or the loop throws or skips a worker.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < a.Length; i++)
                 a[i].Salary();
             Console.ReadLine();
         }
