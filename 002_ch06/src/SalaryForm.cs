@@ -38,18 +38,18 @@ namespace ch06
             epay.LastPay = epay.showpay();
             txtlastPay.Text = epay.LastPay.ToString();
 
-            using (SqlConnection connn = new SqlConnection(conn))
+            using (SqlConnection connection = new SqlConnection(conn))
             {
                 // No column list, so the values fill the table's columns in their declared order.
                 string sql = "insert into emPay values(@name,@pay,@lastPay)";
-                using (SqlCommand command = new SqlCommand(sql, connn))
+                using (SqlCommand command = new SqlCommand(sql, connection))
                 {
                     command.Parameters.AddWithValue("@name", epay.Name);
                     command.Parameters.AddWithValue("@pay", epay.Pay);
                     command.Parameters.AddWithValue("@lastPay", epay.LastPay);
                     // Opened only after net pay is displayed, so a failed connection still leaves the
                     // result on screen.
-                    connn.Open();
+                    connection.Open();
 
                     command.ExecuteNonQuery();
                 }
