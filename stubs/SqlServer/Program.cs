@@ -16,7 +16,7 @@ listener.Start();
 Console.WriteLine("listening on " + ((IPEndPoint)listener.LocalEndpoint).Port);
 while (true)
 {
-    // SalaryForm never closes its connection, so each one is served on its own thread.
+    // SqlClient keeps its pooled connections open, so each one is served on its own thread.
     var stream = listener.AcceptTcpClient().GetStream();
     new Thread(() => Serve(stream, database)) { IsBackground = true }.Start();
 }
